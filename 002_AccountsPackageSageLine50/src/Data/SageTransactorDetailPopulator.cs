@@ -1,0 +1,68 @@
+namespace AccountsPackage.Sage.Line50.Data
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Data;
+    using System.Linq;
+
+    using AccountsPackage.Common.Model.Accounts.Abstract;
+    using AccountsPackage.Sage.Line50.Data.Currency;
+
+    /// <summary>
+    /// Fills the address, phone, VAT and currency fields shared by customer and supplier records.
+    /// </summary>
+    public class SageTransactorDetailPopulator : ISageTransactorDetailPopulator
+    {
+        private readonly ISageCurrencyRepository _currencyRepository;
+        private List<SageCurrency> _currencies;
+
+        public SageTransactorDetailPopulator(ISageCurrencyRepository currencyRepository)
+        {
+            _currencyRepository = currencyRepository;
+        }
+
+        public void PopulateTransactorDetail(IDataReader reader, TransactorDetail transactorDetail)
+        {
+            // The cast requires CURRENCY_NUMBER to come back as a short.
+            transactorDetail.CurrencyCode = ConvertToCurrencyCode((short)reader["CURRENCY_NUMBER"]);
+            transactorDetail.VatCode = reader["DEF_TAX_CODE"].ToString();
+            transactorDetail.AddressLine1 = reader["ADDRESS_1"].ToString();
+            transactorDetail.AddressLine2 = reader["ADDRESS_2"].ToString();
+            transactorDetail.AddressLine3 = reader["ADDRESS_3"].ToString();
+            transactorDetail.County = reader["ADDRESS_4"].ToString();
+            transactorDetail.PostCode = reader["ADDRESS_5"].ToString();
+            transactorDetail.Country = reader["COUNTRY_NAME"].ToString();
+            transactorDetail.MainTelephoneSubscriberNumber = ParsePhoneNumber(reader["TELEPHONE"].ToString());
+            transactorDetail.MainFaxSubscriberNumber = ParsePhoneNumber(reader["FAX"].ToString());
+        }
+
+        /// <summary>
+        /// Text that is not a plain integer, such as one holding spaces or a plus sign, becomes
+        /// "0"; leading zeros are lost.
+        /// </summary>
+        private static string ParsePhoneNumber(string numberText)
+        {
+            int result;
+            bool success = int.TryParse(numberText, out result);
+            if (!success)
+            {
+                return "0";
+            }
+
+            return result.ToString();
+        }
+
+        /// <summary>
+        /// Currencies are read once per instance on first use and then reused.
+        /// </summary>
+        private IEnumerable<SageCurrency> Currencies => _currencies ?? (_currencies = _currencyRepository.GetCurrencies());
+
+        public string ConvertToCurrencyCode(short currencyNumber)
+        {
+            // Returns null for an unknown number; two currencies with the same number make
+            // SingleOrDefault throw.
+            var currency = Currencies?.SingleOrDefault(x => x.Number.Equals(currencyNumber));
+            return currency?.Code;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+namespace AccountsPackage.Sage.Line50.Data.Supplier
+{
+    using System.Data;
+    using AccountsPackage.Common.DataAccess;
+    using AccountsPackage.Common.Model.Accounts;
+
+    public class SageSupplierMapper : ISageSupplierMapper
+    {
+        private readonly ISageTransactorDetailPopulator _transactorDetailPopulator;
+
+        public SageSupplierMapper(ISageTransactorDetailPopulator transactorDetailPopulator)
+        {
+            _transactorDetailPopulator = transactorDetailPopulator;
+        }
+
+        public SupplierDetail FromDataReader(IDataReader reader)
+        {
+            var record = new SupplierDetail
+                             {
+                                 SupplierAccountNumber = reader["ACCOUNT_REF"].ToString(),
+                                 SupplierAccountName = reader["NAME"].ToString()
+                             };
+
+            _transactorDetailPopulator.PopulateTransactorDetail(reader, record);
+
+            // Keeps only the second character of a VAT code longer than one character, so "T1"
+            // becomes "1"; one-character and empty codes are left as they are.
+            if (!string.IsNullOrEmpty(record.VatCode) && record.VatCode.Length > 1)
+            {
+                record.VatCode = record.VatCode.Substring(1, 1);
+            }
+
+            return record;
+        }
+    }
+}

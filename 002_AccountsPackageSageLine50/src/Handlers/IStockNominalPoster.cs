@@ -1,0 +1,15 @@
+using AccountsPackage.Common.Model.Accounts;
+using AccountsPackage.Common.Model.Package;
+using AccountsPackage.Sage.Line50.SageDataObjectWrappers;
+
+namespace AccountsPackage.Sage.Line50.Handlers
+{
+    public interface IStockNominalPoster
+    {
+        /// <summary>
+        /// Posts a stock transaction through a workspace the caller supplies. The packageIdentifier
+        /// names the target package.
+        /// </summary>
+        void Post(StockNominalTransaction transaction, ISageWorkSpace sageWorkSpace, IAccountsPackageIdentifier packageIdentifier);
+    }
+}

@@ -1,0 +1,10 @@
+namespace CytaNor.AccountsBridge.BusinessLogic.PipeLine
+{
+    public interface ISyncManager
+    {
+        /// <summary>
+        /// Runs one full sync pass.
+        /// </summary>
+        void RunSynchronization();
+    }
+}

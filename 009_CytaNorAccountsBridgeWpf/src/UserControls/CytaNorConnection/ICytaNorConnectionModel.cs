@@ -1,0 +1,11 @@
+namespace CytaNor.AccountsBridge.Wpf.UserControls.CytaNorConnection
+{
+    /// <summary>
+    /// Loads and tests the connection details for the service-management system.
+    /// </summary>
+    public interface ICytaNorConnectionModel
+    {
+        SgConnectionDetails GetConnectionDetails();
+        bool TestConnection(SgConnectionDetails connectionDetails);
+    }
+}
