@@ -1,0 +1,20 @@
+using Castle.MicroKernel.Registration;
+using Castle.MicroKernel.SubSystems.Configuration;
+using Castle.Windsor;
+using CytaNor.WebClient.Api;
+using CytaNor.WebClient.Authentication;
+
+namespace CytaNor.WebClient.Windsor
+{
+    public class DependencyInjectionInstaller : IWindsorInstaller
+    {
+        public void Install(IWindsorContainer container, IConfigurationStore store)
+        {
+            container.Register(Component.For<ICytaNorWebClient>().ImplementedBy<CytaNorWebClient>().LifestyleTransient());
+            container.Register(Component.For<IAccessTokenProvider>().ImplementedBy<AccessTokenProvider>().LifestyleTransient());
+            container.Register(Component.For<IAccessTokenClient>().ImplementedBy<AccessTokenClient>().LifestyleTransient());
+            // One cache for the container, so a token is reused across runs until it expires.
+            container.Register(Component.For<IAccessTokenCache>().ImplementedBy<AccessTokenCache>().LifestyleSingleton());
+        }
+    }
+}
