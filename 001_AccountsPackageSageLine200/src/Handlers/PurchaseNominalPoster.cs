@@ -36,7 +36,7 @@ namespace AccountsPackage.Sage.Line200.Handlers
         }
 
         /// <summary>
-        /// Only Invoice and CreditNote are supported; any other value throws.
+        /// Only Invoice and Credit are supported; any other value throws.
         /// </summary>
         protected override TradingNotificationInstrument CreatePostingObject(InvoiceType invoiceType)
         {
@@ -44,7 +44,7 @@ namespace AccountsPackage.Sage.Line200.Handlers
             {
                 case InvoiceType.Invoice:
                     return PurchaseInvoiceInstrumentFactory.Factory.CreateNew();
-                case InvoiceType.CreditNote:
+                case InvoiceType.Credit:
                     return PurchaseCreditNoteInstrumentFactory.Factory.CreateNew();
                 default:
                     throw new ArgumentOutOfRangeException();

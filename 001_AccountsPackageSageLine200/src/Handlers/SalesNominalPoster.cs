@@ -38,7 +38,7 @@ namespace AccountsPackage.Sage.Line200.Handlers
         }
 
         /// <summary>
-        /// Only Invoice and CreditNote are supported; any other value throws.
+        /// Only Invoice and Credit are supported; any other value throws.
         /// </summary>
         protected override TradingNotificationInstrument CreatePostingObject(InvoiceType invoiceType)
         {
@@ -46,7 +46,7 @@ namespace AccountsPackage.Sage.Line200.Handlers
             {
                 case InvoiceType.Invoice:
                     return SalesInvoiceInstrumentFactory.Factory.CreateNew();
-                case InvoiceType.CreditNote:
+                case InvoiceType.Credit:
                     return SalesCreditNoteInstrumentFactory.Factory.CreateNew();
                 default:
                     throw new ArgumentOutOfRangeException();

@@ -52,8 +52,8 @@ namespace AccountsPackage.Sage.Line50.Helpers
             if (string.IsNullOrEmpty(transaction.AccountNo)) 
                 throw new System.ArgumentNullException(nameof(transaction.AccountNo));
 
-            // Only customers and suppliers can be checked; any other record type throws
-            // ArgumentOutOfRangeException.
+            // Sales are checked against the customer and purchases against the supplier; any other
+            // record type throws ArgumentOutOfRangeException.
             var account = GetAccount(transaction);
 
             if (account == null)
@@ -74,8 +74,10 @@ namespace AccountsPackage.Sage.Line50.Helpers
             switch (accountIdentifier.RecordType)
             {
                 case RecordType.Customer:
+                case RecordType.Sales:
                     return _customerHelper.GetCustomer(accountIdentifier.AccountNo);
                 case RecordType.Supplier:
+                case RecordType.Purchase:
                     return _supplierHelper.GetSupplier(accountIdentifier.AccountNo);
                 default:
                     throw new System.ArgumentOutOfRangeException(nameof(accountIdentifier.RecordType));

@@ -1,6 +1,4 @@
 using System;
-using AccountsPackage.Common.Ai;
-using AccountsPackage.Common.Database;
 using AccountsPackage.Common.Exceptions.AccountingSystem;
 using AccountsPackage.Sage.Line50.Exceptions;
 

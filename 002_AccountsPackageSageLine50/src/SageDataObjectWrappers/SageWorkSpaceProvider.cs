@@ -1,5 +1,3 @@
-using AccountsPackage.Common.Options.CurrentSetting;
-
 namespace AccountsPackage.Sage.Line50.SageDataObjectWrappers
 {
     public class SageWorkSpaceProvider : ISageWorkSpaceProvider
