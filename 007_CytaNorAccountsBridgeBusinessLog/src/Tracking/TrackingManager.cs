@@ -65,6 +65,17 @@ namespace CytaNor.AccountsBridge.BusinessLogic.Tracking
         }
 
         /// <summary>
+        /// Stamps the last run of every record type the pipeline syncs with the same message.
+        /// </summary>
+        public void UpdateLastRunForAll(string message)
+        {
+            foreach (var recordType in new[] {RecordType.Customer, RecordType.Supplier, RecordType.Sales, RecordType.Purchase, RecordType.Stock})
+            {
+                UpdateLastRun(recordType, message);
+            }
+        }
+
+        /// <summary>
         /// Only matches the single last processed number; an older record of the same type is not
         /// seen as processed. For example, with 42 stored, 42 gives true and 41 gives false.
         /// </summary>

@@ -8,11 +8,11 @@ namespace CytaNor.AccountsBridge.BusinessLogic.PipeLine.Parts
 {
     /// <summary>
     /// Reads customers from the accounts package and uploads them, tracking the run under
-    /// RecordType.PaymentGroup.
+    /// RecordType.Customer.
     /// </summary>
     public class CustomerDetailExportPart : ExportPart<CustomerDetail>
     {
-        public CustomerDetailExportPart(IAccountsPackageWrapper accountsPackageWrapper, IWebClientWrapper webClientWrapper, ITrackingManager trackingManager, IExceptionLoggerHelper exceptionLoggerHelper) : base(RecordType.PaymentGroup,  accountsPackageWrapper.GetCustomers, webClientWrapper.UploadCustomers, trackingManager, exceptionLoggerHelper)
+        public CustomerDetailExportPart(IAccountsPackageWrapper accountsPackageWrapper, IWebClientWrapper webClientWrapper, ITrackingManager trackingManager, IExceptionLoggerHelper exceptionLoggerHelper) : base(RecordType.Customer,  accountsPackageWrapper.GetCustomers, webClientWrapper.UploadCustomers, trackingManager, exceptionLoggerHelper)
         {
         }
     }

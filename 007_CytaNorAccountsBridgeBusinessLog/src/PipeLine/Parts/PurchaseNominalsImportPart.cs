@@ -14,7 +14,7 @@ namespace CytaNor.AccountsBridge.BusinessLogic.PipeLine.Parts
     public class PurchaseNominalsImportPart : ImportPart<PurchaseNominalTransaction>
     {
         public PurchaseNominalsImportPart(IWebClientWrapper webClientWrapper, IPurchaseRecordProcessor purchaseRecordProcessor, IPostResultHandler postResultHandler,
-            ITrackingManager trackingManager, IExceptionLoggerHelper exceptionLoggerHelper) : base(RecordType.TransactionPurchaseNominalType,
+            ITrackingManager trackingManager, IExceptionLoggerHelper exceptionLoggerHelper) : base(RecordType.Purchase,
             webClientWrapper.GetPurchaseNominals, purchaseRecordProcessor.ProcessTransaction, postResultHandler, trackingManager, exceptionLoggerHelper)
         {
         }

@@ -14,7 +14,7 @@ namespace CytaNor.AccountsBridge.BusinessLogic.PipeLine.Parts
     public class SalesNominalsImportPart : ImportPart<SalesNominalTransaction>
     {
         public SalesNominalsImportPart(IWebClientWrapper webClientWrapper, ISalesRecordProcessor salesRecordProcessor, IPostResultHandler postResultHandler,
-            ITrackingManager trackingManager, IExceptionLoggerHelper exceptionLoggerHelper) : base(RecordType.TransactionSalesNominalType,
+            ITrackingManager trackingManager, IExceptionLoggerHelper exceptionLoggerHelper) : base(RecordType.Sales,
             webClientWrapper.GetSalesNominals, salesRecordProcessor.ProcessTransaction, postResultHandler, trackingManager, exceptionLoggerHelper)
         {
         }

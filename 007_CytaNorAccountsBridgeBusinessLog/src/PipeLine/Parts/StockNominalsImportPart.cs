@@ -14,7 +14,7 @@ namespace CytaNor.AccountsBridge.BusinessLogic.PipeLine.Parts
     public class StockNominalsImportPart : ImportPart<StockNominalTransaction>
     {
         public StockNominalsImportPart(IWebClientWrapper webClientWrapper, IStockRecordProcessor stockRecordProcessor, IPostResultHandler postResultHandler,
-            ITrackingManager trackingManager, IExceptionLoggerHelper exceptionLoggerHelper) : base(RecordType.TransactionStockNominalType,
+            ITrackingManager trackingManager, IExceptionLoggerHelper exceptionLoggerHelper) : base(RecordType.Stock,
             webClientWrapper.GetStockNominals, stockRecordProcessor.ProcessTransaction, postResultHandler, trackingManager, exceptionLoggerHelper)
         {
         }

@@ -8,11 +8,11 @@ namespace CytaNor.AccountsBridge.BusinessLogic.PipeLine.Parts
 {
     /// <summary>
     /// Reads suppliers from the accounts package and uploads them, tracking the run under
-    /// RecordType.PaymentTerm.
+    /// RecordType.Supplier.
     /// </summary>
     public class SupplierDetailExportPart : ExportPart<SupplierDetail>
     {
-        public SupplierDetailExportPart(IAccountsPackageWrapper accountsPackageWrapper, IWebClientWrapper webClientWrapper, ITrackingManager trackingManager, IExceptionLoggerHelper exceptionLoggerHelper) : base(RecordType.PaymentTerm, accountsPackageWrapper.GetSuppliers, webClientWrapper.UploadSuppliers, trackingManager, exceptionLoggerHelper)
+        public SupplierDetailExportPart(IAccountsPackageWrapper accountsPackageWrapper, IWebClientWrapper webClientWrapper, ITrackingManager trackingManager, IExceptionLoggerHelper exceptionLoggerHelper) : base(RecordType.Supplier, accountsPackageWrapper.GetSuppliers, webClientWrapper.UploadSuppliers, trackingManager, exceptionLoggerHelper)
         {
         }
     }
