@@ -126,7 +126,7 @@ namespace AccountsBridge.Tests
 
         public class FakeItems : List<FakeFields>
         {
-            public new FakeFields Add()
+            public FakeFields Add()
             {
                 base.Add(new FakeFields());
                 return this.Last();

@@ -24,7 +24,8 @@ namespace AccountsBridge.Tests
     /// </summary>
     public class ServiceHarness : IDisposable, IApplicationSettings
     {
-        public ServiceHarness(bool identityServer = true)
+        /// <summary>With the service's installers, or the one given (the desktop client's).</summary>
+        public ServiceHarness(bool identityServer = true, IWindsorInstaller installer = null)
         {
             AppDataFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "test-appdata");
             IdentityServerUrl = identityServer ? Cloud.IdentityServerUrl : "";
@@ -36,7 +37,9 @@ namespace AccountsBridge.Tests
             // Mono can't set the folder's access rule that ObjectPersister asks for on a new folder.
             Directory.CreateDirectory(AppDataFolder);
             Container.Register(Component.For<IApplicationSettings>().Instance(this));
-            Container.Install(FromAssembly.Containing<BridgeService>(), FromAssembly.Named("CytaNor.AccountsBridge.BusinessLogic"));
+            Container.Install(installer != null
+                ? new[] {installer}
+                : new[] {FromAssembly.Containing<BridgeService>(), FromAssembly.Named("CytaNor.AccountsBridge.BusinessLogic")});
         }
 
         public string AppDataFolder { get; }
