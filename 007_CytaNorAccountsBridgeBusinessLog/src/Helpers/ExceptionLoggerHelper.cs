@@ -18,7 +18,7 @@ namespace CytaNor.AccountsBridge.BusinessLogic.Helpers
         }
 
         public bool LogToCloud(Exception exception, IAccountsRecord record = null) =>
-            _exceptionWebLogger.TryPostException(CreateDetail(exception, record), exception.ToString());
+            _exceptionWebLogger.TryPostException(CreateDetail(exception, record), exception.StackTrace);
 
         /// <summary>
         /// The record, when there is one, then the message of the exception and of each inner one.
