@@ -61,7 +61,7 @@ namespace AccountsBridge.Tests
             Assert.True(record.Updated);
             Assert.Equal((byte)TransactionPostType.SalesCredit, record.Header["Type"]);
             Assert.Equal("C001", record.Header["Account_Ref"]);
-            Assert.Equal(240m, record.Header["NET_AMOUNT"]);
+            Assert.Equal(200m, record.Header["NET_AMOUNT"]);
             Assert.Equal(2, record.Header["NO_OF_SPLIT"]);
             Assert.Equal(new object[] {"4000", "4000"}, record.Items.Select(x => x["NOMINAL_CODE"]));
             Assert.Equal(new object[] {"Consulting", longDetail.Substring(0, 60)}, record.Items.Select(x => x["DETAILS"]));

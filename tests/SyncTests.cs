@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using AccountsPackage.Common.Model.Accounts;
 using AccountsPackage.Common.Model.Package;
@@ -27,6 +28,8 @@ namespace AccountsBridge.Tests
                 Assert.Equal(SyncedTypes.OrderBy(x => x).ToArray(), service.History.Keys.OrderBy(x => x).ToArray());
                 Assert.All(service.History.Values, x => Assert.Equal(reason, x.ErrorMessage));
                 Assert.Empty(service.Cloud.Server.Customers);
+                Assert.DoesNotContain(service.Cloud.Server.Requests, x => x.Contains("nominals"));
+                Assert.Empty(service.Sage200.Postings);
             }
         }
 
@@ -42,6 +45,20 @@ namespace AccountsBridge.Tests
                 Assert.Equal(new[] {"S001", "S002"}, service.Cloud.Server.Suppliers.Select(x => (string)x["SupplierAccountNumber"]));
                 Assert.Null(service.History[RecordType.Customer].ErrorMessage);
                 Assert.Null(service.History[RecordType.Supplier].ErrorMessage);
+            }
+        }
+
+        [Fact]
+        public void A_failed_read_leaves_its_message_in_the_run_history()
+        {
+            using (var service = new ServiceHarness().Save(ServiceHarness.Sage200Settings()))
+            {
+                Environment.SetEnvironmentVariable("SAGE200_DATA", service.AppDataFolder + "/missing.json");
+
+                service.Sync();
+
+                Assert.Equal("Failed to retrieve Customer list.", service.History[RecordType.Customer].ErrorMessage);
+                Assert.Equal("Failed to retrieve Supplier list.", service.History[RecordType.Supplier].ErrorMessage);
             }
         }
 
@@ -94,7 +111,7 @@ namespace AccountsBridge.Tests
                 var engineMessage = "Failed to create Sage Data Object Engine. ProgrammaticId: [SDOEngine.24]";
                 Assert.Equal(engineMessage, (string)service.Record("purchase", 201)["Notes"]);
                 Assert.Equal("Failure", (string)service.Record("stock", 301)["Status"]);
-                Assert.Contains(service.Cloud.Server.Exceptions, x => ((string)x["Detail"]).StartsWith("Stock RecordNo: 301\n" + engineMessage));
+                Assert.Contains(service.Cloud.Server.Exceptions, x => ((string)x["Detail"]).StartsWith("Stock RecordNo: 301" + Environment.NewLine + engineMessage));
                 Assert.Equal(engineMessage, service.History[RecordType.Stock].ErrorMessage);
             }
         }

@@ -40,6 +40,9 @@ namespace CytaNorApi
 
         public int TokensIssued => _tokens.Count;
 
+        /// <summary>Each request served, as its method and path.</summary>
+        public List<string> Requests { get; } = new List<string>();
+
         public void Start()
         {
             _listener.Start();
@@ -71,6 +74,7 @@ namespace CytaNorApi
             string answer, note;
             lock (Data)
             {
+                Requests.Add(context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath);
                 (status, answer, note) = Handle(context.Request, body);
             }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading.Tasks;
 using CytaNor.WebClient.Client;
 using CytaNor.WebClient.Model;
@@ -181,9 +180,8 @@ namespace CytaNor.WebClient.Api
                 throw exception;
             }
 
-            var headers = response.Headers.GroupBy(x => x.Name).ToDictionary(x => x.Key, x => x.First().Value?.ToString());
             var data = typeof(T) == typeof(Object) ? default : JsonConvert.DeserializeObject<T>(response.Content);
-            return new ApiResponse<T>((int)response.StatusCode, headers, data);
+            return new ApiResponse<T>((int)response.StatusCode, data);
         }
 
         #endregion

@@ -8,7 +8,6 @@ namespace CytaNor.WebClient.Model
     /// </summary>
     public class NominalTransactionUpdate
     {
-        [JsonConverter(typeof(StringEnumConverter))]
         public enum StatusEnum
         {
             Success,

@@ -13,7 +13,8 @@ namespace CytaNor.WebClient.Windsor
             container.Register(Component.For<ICytaNorWebClient>().ImplementedBy<CytaNorWebClient>().LifestyleTransient());
             container.Register(Component.For<IAccessTokenProvider>().ImplementedBy<AccessTokenProvider>().LifestyleTransient());
             container.Register(Component.For<IAccessTokenClient>().ImplementedBy<AccessTokenClient>().LifestyleTransient());
-            // One cache for the container, so a token is reused across runs until it expires.
+            // One cache for the container, but each client's SetConnectionDetails clears it, so every
+            // part fetches a new token.
             container.Register(Component.For<IAccessTokenCache>().ImplementedBy<AccessTokenCache>().LifestyleSingleton());
         }
     }

@@ -80,7 +80,7 @@ namespace AccountsPackage.Sage.Line50.Handlers.BaseClasses
             header.InvRef = transaction.InvoiceNo;
             // Header totals are absolute values; credit or invoice is conveyed by the document
             // type, not the sign.
-            header.NetAmount = Math.Abs(transaction.TotalValue);
+            header.NetAmount = Math.Abs(transaction.NetValue);
             header.TaxAmount = Math.Abs(transaction.TotalVat);
 
             // Rate and currency number are set only for foreign currency; otherwise they keep the

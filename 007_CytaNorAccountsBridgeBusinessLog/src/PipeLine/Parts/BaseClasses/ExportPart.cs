@@ -35,6 +35,9 @@ namespace CytaNor.AccountsBridge.BusinessLogic.PipeLine.Parts.BaseClasses
 
         public override void Process(PipelineMessage message)
         {
+            // Stamped as a success first, so a read or upload failure records its message over it.
+            _trackingManager.UpdateLastRun(_recordType);
+
             var records = GetRecords();
             Logger.Info($"Got {records.Length} records from Accounting System");
 
@@ -43,10 +46,6 @@ namespace CytaNor.AccountsBridge.BusinessLogic.PipeLine.Parts.BaseClasses
             {
                 ProcessUpload(records);
             }
-
-            // Runs on every path, even after a read or upload failure has already recorded an
-            // error message for this record type.
-            _trackingManager.UpdateLastRun(_recordType);
         }
 
         private void ProcessUpload(T[] records)
