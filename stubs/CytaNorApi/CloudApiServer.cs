@@ -70,15 +70,16 @@ namespace CytaNorApi
                 body = reader.ReadToEnd();
             }
 
+            var request = context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath;
             int status;
             string answer, note;
             lock (Data)
             {
-                Requests.Add(context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath);
+                Requests.Add(request);
                 (status, answer, note) = Handle(context.Request, body);
             }
 
-            Console.WriteLine($"{context.Request.HttpMethod} {context.Request.Url.AbsolutePath} -> {status} {note}");
+            Console.WriteLine($"{request} -> {status} {note}");
             var bytes = Encoding.UTF8.GetBytes(answer);
             context.Response.StatusCode = status;
             context.Response.ContentType = "application/json";
