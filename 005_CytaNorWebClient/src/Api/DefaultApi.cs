@@ -181,7 +181,7 @@ namespace CytaNor.WebClient.Api
             }
 
             var data = typeof(T) == typeof(Object) ? default : JsonConvert.DeserializeObject<T>(response.Content);
-            return new ApiResponse<T>((int)response.StatusCode, data);
+            return new ApiResponse<T>(data);
         }
 
         #endregion
