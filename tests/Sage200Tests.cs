@@ -39,6 +39,7 @@ namespace AccountsBridge.Tests
             Assert.Equal("EUR", customers[1].CurrencyCode);
             Assert.Equal(30, customers[0].PaymentTermsInDays);
             Assert.Equal(161, customers[0].MainTelephoneAreaCode);
+            Assert.Equal("496 0000", customers[0].MainTelephoneSubscriberNumber);
             Assert.Equal("Manchester", customers[0].City);
             Assert.Equal(new[] {"S001", "S002"}, suppliers.Select(x => x.SupplierAccountNumber));
             Assert.Equal("1", suppliers[0].VatCode);
@@ -52,9 +53,12 @@ namespace AccountsBridge.Tests
             package.PostSaleTransaction(Records.Nominal<SalesNominalTransaction>("C001", InvoiceType.Credit));
             package.PostPurchaseTransaction(Records.Nominal<PurchaseNominalTransaction>("S001", nominalCode: 5000));
             package.PostStockTransaction(Records.Stock());
+            var euroSale = Records.Nominal<SalesNominalTransaction>("C002", currency: "EUR");
+            euroSale.Lines[0].ExchangeRate = 0.00756m;
+            package.PostSaleTransaction(euroSale);
 
             var postings = _sage.Postings;
-            Assert.Equal(new[] {"SalesInvoiceInstrument", "SalesCreditNoteInstrument", "PurchaseInvoiceInstrument", "NominalManualJournalInstrument"},
+            Assert.Equal(new[] {"SalesInvoiceInstrument", "SalesCreditNoteInstrument", "PurchaseInvoiceInstrument", "NominalManualJournalInstrument", "SalesInvoiceInstrument"},
                 postings.Select(x => (string)x["Kind"]));
             Assert.Equal("C001", (string)postings[0]["CustomerReference"]);
             Assert.Equal(100m, (decimal)postings[0]["NetValue"]);
@@ -65,6 +69,7 @@ namespace AccountsBridge.Tests
             Assert.Equal(new[] {"1001", "1002"}, journal.Select(x => (string)x["NominalSpecification"]["Reference"]));
             Assert.Equal(new[] {50m, 0m}, journal.Select(x => (decimal)x["CreditAmount"]));
             Assert.Equal(new[] {0m, 50m}, journal.Select(x => (decimal)x["DebitAmount"]));
+            Assert.Equal(0.00756m, (decimal)postings[4]["DocumentToBaseCurrencyRate"]["Rate"]);
         }
 
         [Fact]

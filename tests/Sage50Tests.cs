@@ -47,8 +47,9 @@ namespace AccountsBridge.Tests
             Assert.Equal(new[] {"GBP", "EUR"}, customers.Select(x => x.CurrencyCode));
             Assert.Equal(new[] {0, 1}, customers.Select(x => x.OnStop));
             Assert.Equal("United Kingdom", customers[0].Country);
+            Assert.Equal(new[] {"01614960000", "+49 30 1234567"}, customers.Select(x => x.MainTelephoneSubscriberNumber));
             Assert.Equal(new[] {"S001", "S002"}, suppliers.Select(x => x.SupplierAccountNumber));
-            Assert.Equal("1", suppliers[0].VatCode);
+            Assert.Equal(new[] {"1", "20"}, suppliers.Select(x => x.VatCode));
         }
 
         [Fact]

@@ -1,10 +1,12 @@
 using System;
 using System.Linq;
 using Castle.Windsor;
+using CytaNor.AccountsBridge.BusinessLogic.Mapping;
 using CytaNor.WebClient.Api;
 using CytaNor.WebClient.Authentication;
 using CytaNor.WebClient.Client;
 using CytaNor.WebClient.Model;
+using SalesNominalTransaction = AccountsPackage.Common.Model.Accounts.SalesNominalTransaction;
 using Xunit;
 
 namespace AccountsBridge.Tests
@@ -46,7 +48,7 @@ namespace AccountsBridge.Tests
             Assert.Equal(new long[] {101, 102, 103}, sales.Select(x => x.RecordNo));
             Assert.Equal("Credit", sales[1].InvoiceType);
             Assert.Equal(new DateTime(2026, 12, 2), sales[1].InvoiceDate);
-            Assert.Equal("Sales credit note", sales[1].Lines.Single().TransactionType);
+            Assert.Equal("Consulting services refund", MappingConfig.CreateMapper().Map<SalesNominalTransaction>(sales[1]).Details);
             Assert.Equal(4000, sales[1].Lines.Single().NominalCode);
             Assert.Equal("S001", client.GetPurchaseNominals().Single().AccountNo);
             Assert.Equal(1001, stock.FromNominalCode);

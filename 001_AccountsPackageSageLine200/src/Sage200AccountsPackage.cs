@@ -78,17 +78,15 @@ namespace AccountsPackage.Sage.Line200
 
             try
             {
-                using (sageApp = _sageApiApplicationHelper.CreateSageApplication())
-                {
-                    // Connect must precede SelectCompany, which reads the company list from the
-                    // live application.
-                    sageApp.Connect();
-                    connected = true;
-                    _sageApiApplicationHelper.SelectCompany(sageApp);
-                    // The settings object is passed as the posting's package identifier, so
-                    // failures raised inside the poster carry the same settings.
-                    postAction(transaction, _sage200CurrentSettingsHolder.Settings);
-                }
+                sageApp = _sageApiApplicationHelper.CreateSageApplication();
+                // Connect must precede SelectCompany, which reads the company list from the
+                // live application.
+                sageApp.Connect();
+                connected = true;
+                _sageApiApplicationHelper.SelectCompany(sageApp);
+                // The settings object is passed as the posting's package identifier, so
+                // failures raised inside the poster carry the same settings.
+                postAction(transaction, _sage200CurrentSettingsHolder.Settings);
             }
             catch (AccountsPackageException)
             {
@@ -103,10 +101,10 @@ namespace AccountsPackage.Sage.Line200
             }
             finally
             {
-                // Runs after the using block has disposed the application, so Disconnect is called
-                // on a disposed object.
+                // Disconnects before the application is disposed.
                 if (connected)
                     sageApp?.Disconnect();
+                sageApp?.Dispose();
             }
         }
 
@@ -135,13 +133,11 @@ namespace AccountsPackage.Sage.Line200
 
             try
             {
-                using (sageApp = _sageApiApplicationHelper.CreateSageApplication())
-                {
-                    sageApp.Connect();
-                    connected = true;
-                    _sageApiApplicationHelper.SelectCompany(sageApp);
-                    return getList().ToArray();
-                }
+                sageApp = _sageApiApplicationHelper.CreateSageApplication();
+                sageApp.Connect();
+                connected = true;
+                _sageApiApplicationHelper.SelectCompany(sageApp);
+                return getList().ToArray();
             }
             catch (AccountsPackageException)
             {
@@ -157,6 +153,7 @@ namespace AccountsPackage.Sage.Line200
             {
                 if (connected)
                     sageApp?.Disconnect();
+                sageApp?.Dispose();
             }
         }
     }

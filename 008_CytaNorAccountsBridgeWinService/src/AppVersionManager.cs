@@ -85,7 +85,7 @@ namespace CytaNor.AccountsBridge.WinService
         private bool CheckForNewVersionInternal()
         {
             const string arguments = "/quickcheck /justcheck /noerr";
-            var process = CreateProcess(arguments);
+            using var process = CreateProcess(arguments);
             process.Start();
             // Waits at most one minute; an updater still running then is treated as "no update".
             process.WaitForExit(OneMinuteInMilliseconds);

@@ -36,13 +36,17 @@ namespace Sage.Accounting
 
         public void Connect() => Companies = JsonConvert.DeserializeObject<List<Company>>(File.ReadAllText(DataFile));
 
+        private bool _disposed;
+
         public void Disconnect()
         {
+            if (_disposed)
+            {
+                throw new ObjectDisposedException(nameof(Application));
+            }
         }
 
-        public void Dispose()
-        {
-        }
+        public void Dispose() => _disposed = true;
 
         /// <summary>Writes the active company back into the data file, beside the others as they are now.</summary>
         internal static void SaveActive()

@@ -20,10 +20,10 @@ INSERT INTO SALES_LEDGER VALUES
   ('C001', 'Alpha Retail', '1 High Street', 'Piccadilly', 'Manchester', 'Greater Manchester', 'M1 1AA',
    '01614960000', '01614960001', 30, 'Days from invoice', 'T1', 0, 1, 'GB', 0),
   ('C002', 'Beta Handel GmbH', 'Hauptstrasse 5', '', 'Berlin', '', '10115',
-   '0301234567', '', 14, 'Days from invoice', 'T4', 1, 2, 'DE', 0),
+   '+49 30 1234567', '', 14, 'Days from invoice', 'T4', 1, 2, 'DE', 0),
   ('C003', 'Gone Trading', '9 Old Road', '', 'Leeds', '', 'LS1 1AA', '', '', 30, 'Days from invoice', 'T1', 0, 1, 'GB', 1);
 INSERT INTO PURCHASE_LEDGER VALUES
   ('S001', 'Parts Supply Co', '2 Mill Lane', '', 'Leeds', 'West Yorkshire', 'LS2 2BB',
    '01134960000', '', 30, 'Days from invoice', 'T1', 0, 1, 'GB', 0),
   ('S002', 'Office World', '3 Market Street', '', 'York', '', 'YO1 1CC',
-   '01904960000', '', 30, 'Days from invoice', 'T1', 0, 1, 'GB', 0);
+   '01904960000', '', 30, 'Days from invoice', 'T20', 0, 1, 'GB', 0);

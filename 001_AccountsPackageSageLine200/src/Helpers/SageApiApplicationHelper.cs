@@ -27,12 +27,10 @@ namespace AccountsPackage.Sage.Line200.Helpers
 
             try
             {
-                using (sageApp = CreateSageApplication())
-                {
-                    sageApp.Connect();
-                    connected = true;
-                    SelectCompany(sageApp);
-                }
+                sageApp = CreateSageApplication();
+                sageApp.Connect();
+                connected = true;
+                SelectCompany(sageApp);
             }
             catch (AccountsPackageException)
             {
@@ -49,6 +47,7 @@ namespace AccountsPackage.Sage.Line200.Helpers
             {
                 if (connected)
                     sageApp?.Disconnect();
+                sageApp?.Dispose();
             }
         }
 

@@ -49,8 +49,9 @@ namespace AccountsPackage.Sage.Line50.Data
                 throw new InvalidOperationException("No current settings available");
             }
 
-            // Builds the ODBC string from the DSN and login in the current settings.
-            return $"DSN={settings.OdbcDsn};Uid={settings.Username};Pwd={settings.Password};";
+            // Builds the ODBC string from the DSN and login in the current settings; the builder
+            // quotes a value that holds a semicolon, equals sign or brace.
+            return new OdbcConnectionStringBuilder {Dsn = settings.OdbcDsn, ["Uid"] = settings.Username, ["Pwd"] = settings.Password}.ConnectionString;
         }
     }
 }

@@ -37,19 +37,17 @@ namespace AccountsPackage.Sage.Line50.Data
         }
 
         /// <summary>
-        /// Text that is not a plain integer, such as one holding spaces or a plus sign, becomes
-        /// "0"; leading zeros are lost.
+        /// The number is kept as its text, so spaces, a plus sign and leading zeros stay; an empty
+        /// number becomes "0".
         /// </summary>
         private static string ParsePhoneNumber(string numberText)
         {
-            int result;
-            bool success = int.TryParse(numberText, out result);
-            if (!success)
+            if (string.IsNullOrWhiteSpace(numberText))
             {
                 return "0";
             }
 
-            return result.ToString();
+            return numberText.Trim();
         }
 
         /// <summary>

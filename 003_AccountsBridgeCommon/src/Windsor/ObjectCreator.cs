@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Castle.MicroKernel;
 using Castle.Windsor;
 
 namespace AccountsBridge.Common.Windsor
@@ -16,9 +17,9 @@ namespace AccountsBridge.Common.Windsor
 
         public T Create<T>(params KeyValuePair<string, object>[] arguments)
         {
-            // Arguments go to the container as given. A T that is not registered fails inside the
+            // Arguments go to the container by name. A T that is not registered fails inside the
             // container, not here.
-            return _windsorContainer.Resolve<T>(arguments);
+            return _windsorContainer.Resolve<T>(Arguments.FromNamed(arguments));
         }
 
         #endregion

@@ -32,7 +32,7 @@ namespace CytaNor.WebClient.Authentication
 
             try
             {
-                var client = new HttpMessageInvoker(new HttpClientHandler());
+                using var client = new HttpMessageInvoker(new HttpClientHandler());
 
                 var clientTokenOption = new TokenClientOptions
                 {

@@ -15,6 +15,5 @@ namespace CytaNor.WebClient.Model
         public string DepartmentCode { get; set; }
         public int VatTplCode { get; set; }
         public string Login { get; set; }
-        public string TransactionType { get; set; }
     }
 }

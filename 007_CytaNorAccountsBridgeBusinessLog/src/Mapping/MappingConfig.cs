@@ -41,12 +41,12 @@ namespace CytaNor.AccountsBridge.BusinessLogic.Mapping
         }
 
         /// <summary>
-        /// Returns null when the transaction, its line list, or the first line is missing, or when
-        /// the list is empty, so Details may be null.
+        /// The first line's detail text. Returns null when the transaction, its line list, or the
+        /// first line is missing, or when the list is empty, so Details may be null.
         /// </summary>
         private static string MapHeaderDetail(NominalTransaction nominalTransaction)
         {
-            return nominalTransaction?.Lines?.FirstOrDefault()?.TransactionType;
+            return nominalTransaction?.Lines?.FirstOrDefault()?.ItemDetail;
         }
     }
 }

@@ -37,12 +37,13 @@ namespace CytaNor.AccountsBridge.BusinessLogic.Persistence
 
         public void SaveSettings(T settings)
         {
-            // The folder is created on the first save, and an access rule for Users is requested
-            // for it.
+            // The folder is created on the first save, and an access rule for Users is set on it.
             if (!Directory.Exists(_settings.AppDataFolder))
             {
-                Directory.CreateDirectory(_settings.AppDataFolder)?.GetAccessControl()
-                    .AddAccessRule(new FileSystemAccessRule("Users", FileSystemRights.FullControl, AccessControlType.Allow));
+                var folder = Directory.CreateDirectory(_settings.AppDataFolder);
+                var security = folder.GetAccessControl();
+                security.AddAccessRule(new FileSystemAccessRule("Users", FileSystemRights.FullControl, AccessControlType.Allow));
+                folder.SetAccessControl(security);
             }
 
             SaveToFile<T>(settings, FullFilePath);

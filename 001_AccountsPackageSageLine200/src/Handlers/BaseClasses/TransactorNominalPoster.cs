@@ -67,8 +67,8 @@ namespace AccountsPackage.Sage.Line200.Handlers.BaseClasses
                 posting.TaxValue = Math.Abs(transaction.TotalCurrencyVat);
                 // Update the currency coordinator
                 var currencyCoordinator = posting.CurrencyCoordinator;
-                // The rate is rounded to two places, so 1.23456 is posted as 1.23.
-                currencyCoordinator.DefinedCurrencyFromRate = Math.Round(transaction.ExchangeRate, 2);
+                // The rate is posted as given, so 1.23456 stays 1.23456.
+                currencyCoordinator.DefinedCurrencyFromRate = transaction.ExchangeRate;
 
                 // The document-to-base rate must be copied after the coordinator's rate is set, or
                 // it is calculated from the old rate.

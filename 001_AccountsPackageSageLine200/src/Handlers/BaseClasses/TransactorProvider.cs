@@ -63,8 +63,9 @@ namespace AccountsPackage.Sage.Line200.Handlers.BaseClasses
             dest.CurrencyCode = trader.TradingAccount.Currency.CurrencyISOCode.Code;
             dest.VatCode = trader.DefaultTaxCode.Code.ToString();
 
-            // Each phone or fax part is copied only if it parses as an int; otherwise the
-            // destination keeps its default. Parsing drops leading zeros, so "0161" becomes 161.
+            // Subscriber numbers are copied as text. Each other phone or fax part is copied only if
+            // it parses as an int; otherwise the destination keeps its default. Parsing drops
+            // leading zeros, so "0161" becomes 161.
             int intResult;
 
             if (int.TryParse(trader.MainTelephoneCountryCode, out intResult))
@@ -77,10 +78,7 @@ namespace AccountsPackage.Sage.Line200.Handlers.BaseClasses
                 dest.MainTelephoneAreaCode = intResult;
             }
 
-            if (int.TryParse(trader.MainTelephoneSubscriberNumber, out intResult))
-            {
-                dest.MainTelephoneSubscriberNumber = intResult.ToString();
-            }
+            dest.MainTelephoneSubscriberNumber = trader.MainTelephoneSubscriberNumber;
 
             if (int.TryParse(trader.MainFaxCountryCode, out intResult))
             {
@@ -92,10 +90,7 @@ namespace AccountsPackage.Sage.Line200.Handlers.BaseClasses
                 dest.MainFaxAreaCode = intResult;
             }
 
-            if (int.TryParse(trader.MainFaxSubscriberNumber, out intResult))
-            {
-                dest.MainFaxSubscriberNumber = intResult.ToString();
-            }
+            dest.MainFaxSubscriberNumber = trader.MainFaxSubscriberNumber;
 
             // The address is mapped last, so a failure here still discards the whole trader
             // through Map.

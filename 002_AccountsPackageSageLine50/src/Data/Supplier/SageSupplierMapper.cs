@@ -23,11 +23,11 @@ namespace AccountsPackage.Sage.Line50.Data.Supplier
 
             _transactorDetailPopulator.PopulateTransactorDetail(reader, record);
 
-            // Keeps only the second character of a VAT code longer than one character, so "T1"
-            // becomes "1"; one-character and empty codes are left as they are.
+            // Drops the first character of a VAT code longer than one character, so "T1" becomes
+            // "1" and "T20" becomes "20"; one-character and empty codes are left as they are.
             if (!string.IsNullOrEmpty(record.VatCode) && record.VatCode.Length > 1)
             {
-                record.VatCode = record.VatCode.Substring(1, 1);
+                record.VatCode = record.VatCode.Substring(1);
             }
 
             return record;

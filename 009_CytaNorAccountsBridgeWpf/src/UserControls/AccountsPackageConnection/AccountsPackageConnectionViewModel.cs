@@ -45,9 +45,9 @@ namespace CytaNor.AccountsBridge.Wpf.UserControls.AccountsPackageConnection
                 RaisePropertyChangedEvent("CanTestConnection");
                 RaisePropertyChangedEvent("Versions");
                 RaisePropertyChangedEvent("Settings");
-                // Status image and text are not raised here; they refresh when a version is chosen
-                // or a test runs.
                 RaisePropertyChangedEvent("ShowTypedSettings");
+                RaisePropertyChangedEvent("StatusImage");
+                RaisePropertyChangedEvent("StatusText");
             }
         }
 

@@ -31,8 +31,9 @@ namespace CytaNor.AccountsBridge.Wpf.UserControls.CytaNorConnection
                 ConnectionDetails.Address = value;
                 RaisePropertyChangedEvent(nameof(CytaNorAddress));
                 // Every address or key change must re-raise CanTestConnection so the test button
-                // state follows the input.
+                // state follows the input; it also clears the status until the new details are tested.
                 RaisePropertyChangedEvent(nameof(CanTestConnection));
+                ConnectionOk = false;
             }
         }
 
@@ -44,6 +45,7 @@ namespace CytaNor.AccountsBridge.Wpf.UserControls.CytaNorConnection
                 ConnectionDetails.ApiKey = value;
                 RaisePropertyChangedEvent(nameof(ApiKey));
                 RaisePropertyChangedEvent(nameof(CanTestConnection));
+                ConnectionOk = false;
             }
         }
 
