@@ -19,6 +19,7 @@ namespace Sage.Accounting
     public class Application : IDisposable
     {
         private Company _activeCompany;
+        private bool _disposed;
 
         /// <summary>The company the factories read: the one last made active.</summary>
         internal static Company Active { get; private set; }
@@ -35,8 +36,6 @@ namespace Sage.Accounting
         }
 
         public void Connect() => Companies = JsonConvert.DeserializeObject<List<Company>>(File.ReadAllText(DataFile));
-
-        private bool _disposed;
 
         public void Disconnect()
         {
