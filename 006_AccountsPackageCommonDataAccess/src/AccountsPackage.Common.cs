@@ -222,9 +222,9 @@ namespace AccountsPackage.Common.Model.Accounts
   public class NominalTransactionLine
   {
     /// <summary>
-    /// Range rejects zero and negative codes; the upper bound is long.MaxValue written as a double.
+    /// Range rejects zero and negative codes; the upper bound is long.MaxValue.
     /// </summary>
-    [Range(1u, 9.2233720368547758E+18)]
+    [Range(1, long.MaxValue)]
     public long NominalCode { get; set; }
     public string ItemDetail { get; set; }
     public decimal Value { get; set; }
@@ -269,11 +269,11 @@ namespace AccountsPackage.Common.Model.Accounts
     /// Nominal codes for stock moves must be positive and fit in an int even though the property is
     /// a long.
     /// </summary>
-    [Range(1, 2147483647)]
+    [Range(1, int.MaxValue)]
     public long FromNominalCode { get; set; }
     public string FromCostCentre { get; set; }
     public string FromDepartmentCode { get; set; }
-    [Range(1, 2147483647)]
+    [Range(1, int.MaxValue)]
     public long ToNominalCode { get; set; }
     public string ToCostCentre { get; set; }
     public string ToDepartmentCode { get; set; }
@@ -294,7 +294,7 @@ namespace AccountsPackage.Common.Model.Accounts
       /// <summary>
       /// RecordNo must be positive, so a default of 0 fails validation until a number is assigned.
       /// </summary>
-      [Range(1u, 9.2233720368547758E+18)]
+      [Range(1, long.MaxValue)]
       public long RecordNo { get; set; }
       public abstract RecordType RecordType { get; }
       public DateTime TransactionDate { get; set; }
@@ -480,7 +480,7 @@ namespace AccountsPackage.Common.Model.Package
     /// <summary>
     /// VersionId 0 fails validation, so a settings object must be tied to a real version.
     /// </summary>
-    [Range(1, 2147483647)]
+    [Range(1, int.MaxValue)]
     [Browsable(false)]
     public int VersionId { get; set; }
     [Browsable(false)]
