@@ -27,9 +27,9 @@ namespace AccountsBridge.Tests
         {
             var model = _client.Container.Resolve<ICytaNorConnectionModel>();
 
-            Assert.False(model.TestConnection(new SgConnectionDetails {Address = _client.Cloud.BaseUrl, ApiKey = "wrong"}));
+            Assert.False(model.TestConnection(new CytaNorConnectionDetails {Address = _client.Cloud.BaseUrl, ApiKey = "wrong"}));
             Assert.Null(_client.Container.Resolve<ICytaNorSettingsManager>().GetSettings().ApiKey);
-            Assert.True(model.TestConnection(new SgConnectionDetails {Address = _client.Cloud.BaseUrl, ApiKey = CloudStandIn.Secret}));
+            Assert.True(model.TestConnection(new CytaNorConnectionDetails {Address = _client.Cloud.BaseUrl, ApiKey = CloudStandIn.Secret}));
 
             var shown = _client.Container.Resolve<ICytaNorConnectionViewModel>();
             Assert.Equal(_client.Cloud.BaseUrl, shown.CytaNorAddress);

@@ -37,15 +37,15 @@ namespace CytaNor.AccountsBridge.BusinessLogic.Helpers
         /// </summary>
         public T LoadFromFile<T>(string fileName) where T : new()
         {
-            T passValue = new T();
+            T item = new T();
 
             string data = GetFileContent(fileName);
             if ((data != null) && (data.Length > 0))
             {
-                passValue = JsonConvert.DeserializeObject<T>(data);
+                item = JsonConvert.DeserializeObject<T>(data);
             }
 
-            return passValue;
+            return item;
         }
 
         private string GetFileContent(string fileName)

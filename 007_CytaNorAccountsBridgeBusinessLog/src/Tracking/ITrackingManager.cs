@@ -9,7 +9,7 @@ namespace CytaNor.AccountsBridge.BusinessLogic.Tracking
         /// <summary>
         /// A null message records a run without a failure message.
         /// </summary>
-        void UpdateLastRun(RecordType record, string failureMessageName = null);
+        void UpdateLastRun(RecordType recordType, string failureMessage = null);
         void UpdateLastRunForAll(string message);
     }
 }

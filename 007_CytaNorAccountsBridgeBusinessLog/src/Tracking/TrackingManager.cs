@@ -43,7 +43,7 @@ namespace CytaNor.AccountsBridge.BusinessLogic.Tracking
         /// A null failure message marks the run as successful; the timestamp is local time, not
         /// UTC.
         /// </summary>
-        public void UpdateLastRun(RecordType recordType, string failureMessageName = null)
+        public void UpdateLastRun(RecordType recordType, string failureMessage = null)
         {
             var data = _lastRunStore.GetSettings();
 
@@ -52,13 +52,13 @@ namespace CytaNor.AccountsBridge.BusinessLogic.Tracking
             if (data.ContainsKey(recordType))
             {
                 data[recordType].TimeStamp = timeStamp;
-                data[recordType].ErrorMessage = failureMessageName;
+                data[recordType].ErrorMessage = failureMessage;
             }
             else
                 data.Add(recordType, new LastRunDetail
                 {
                     TimeStamp = timeStamp,
-                    ErrorMessage = failureMessageName
+                    ErrorMessage = failureMessage
                 });
 
             _lastRunStore.SaveSettings(data);
@@ -81,9 +81,9 @@ namespace CytaNor.AccountsBridge.BusinessLogic.Tracking
         /// </summary>
         public bool CheckProcessedAlready(IAccountsRecord record)
         {
-            var lastRunRecords = _lastProcessedStore.GetSettings();
-            return lastRunRecords.ContainsKey(record.RecordType) &&
-                   lastRunRecords[record.RecordType] == record.RecordNo;
+            var lastProcessedRecords = _lastProcessedStore.GetSettings();
+            return lastProcessedRecords.ContainsKey(record.RecordType) &&
+                   lastProcessedRecords[record.RecordType] == record.RecordNo;
         }
 
         public LastRunRecords GetRunHistory()

@@ -5,7 +5,7 @@ namespace CytaNor.AccountsBridge.BusinessLogic.Settings.AccountsPackage
 {
     public interface IAccountsPackageSettingsStore
     {
-        void SaveSettings(AccountsPackageSettings cytaNorSettings);
+        void SaveSettings(AccountsPackageSettings settings);
         AccountsPackageSettings GetSettings();
         /// <summary>
         /// Loads the settings for a given settings type.

@@ -16,14 +16,14 @@ namespace CytaNor.AccountsBridge.Wpf.UserControls.AccountsPackageConnection
     public class AccountsPackageConnectionModel : IAccountsPackageConnectionModel
     {
         private readonly IAccountsPackageSetupManager _setupManager;
-        private readonly IAccountsPackageSettingsManager _settingsManger;
+        private readonly IAccountsPackageSettingsManager _settingsManager;
         private IEnumerable<AccountsPackageInfo> _accountsPackageInfos;
         private readonly IValidationHelper _validationHelper;
 
-        public AccountsPackageConnectionModel(IAccountsPackageSetupManager setupManager, IAccountsPackageSettingsManager settingsManger, IValidationHelper validationHelper)
+        public AccountsPackageConnectionModel(IAccountsPackageSetupManager setupManager, IAccountsPackageSettingsManager settingsManager, IValidationHelper validationHelper)
         {
             _setupManager = setupManager;
-            _settingsManger = settingsManger;
+            _settingsManager = settingsManager;
             _validationHelper = validationHelper;
         }
 
@@ -70,7 +70,7 @@ namespace CytaNor.AccountsBridge.Wpf.UserControls.AccountsPackageConnection
             // Only an Ok result is saved; any other status leaves the stored settings untouched.
             if (settings.TestStatus.Status == AccountsPackageSettingsStatus.Statuses.Ok)
             {
-                _settingsManger.SaveSettings(settings);
+                _settingsManager.SaveSettings(settings);
             }
             else if(!string.IsNullOrEmpty(settings.TestStatus.Notes))
             {

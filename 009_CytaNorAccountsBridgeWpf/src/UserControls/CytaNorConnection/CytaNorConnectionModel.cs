@@ -12,11 +12,11 @@ namespace CytaNor.AccountsBridge.Wpf.UserControls.CytaNorConnection
             _cytaNorSettingsManager = cytaNorSettingsManager ?? throw new ArgumentNullException(nameof(cytaNorSettingsManager));
         }
 
-        public SgConnectionDetails GetConnectionDetails()
+        public CytaNorConnectionDetails GetConnectionDetails()
         {
             CytaNorSettings settings = _cytaNorSettingsManager.GetSettings();
             // ConnectionOk reflects the last saved test result, not a live check.
-            return new SgConnectionDetails()
+            return new CytaNorConnectionDetails()
             {
                 Address = settings.ServiceAddress,
                 ApiKey = settings.ApiKey,
@@ -28,7 +28,7 @@ namespace CytaNor.AccountsBridge.Wpf.UserControls.CytaNorConnection
         /// Saves the settings only when the test succeeds, marking them as working; a failed test
         /// leaves the stored settings untouched.
         /// </summary>
-        public bool TestConnection(SgConnectionDetails connectionDetails)
+        public bool TestConnection(CytaNorConnectionDetails connectionDetails)
         {
             // Validation runs outside the try, so missing details throw to the caller instead of
             // returning false.
@@ -55,7 +55,7 @@ namespace CytaNor.AccountsBridge.Wpf.UserControls.CytaNorConnection
             return false;
         }
 
-        private void Validate(SgConnectionDetails connectionDetails)
+        private void Validate(CytaNorConnectionDetails connectionDetails)
         {
             if (connectionDetails == null)
             {
@@ -72,7 +72,7 @@ namespace CytaNor.AccountsBridge.Wpf.UserControls.CytaNorConnection
         }
     }
 
-    public class SgConnectionDetails
+    public class CytaNorConnectionDetails
     {
         public string Address { get; set; }
         public string ApiKey { get; set; }

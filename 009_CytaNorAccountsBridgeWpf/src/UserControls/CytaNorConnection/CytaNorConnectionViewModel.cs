@@ -10,7 +10,7 @@ namespace CytaNor.AccountsBridge.Wpf.UserControls.CytaNorConnection
     /// </summary>
     public class CytaNorConnectionViewModel : ViewModelBase, ICytaNorConnectionViewModel
     {
-        private SgConnectionDetails _connectionDetails;
+        private CytaNorConnectionDetails _connectionDetails;
         private readonly ICytaNorConnectionModel _model;
         
         public CytaNorConnectionViewModel(ICytaNorConnectionModel model, ILocalizationHelper localizationHelper) : base(localizationHelper)
@@ -21,7 +21,7 @@ namespace CytaNor.AccountsBridge.Wpf.UserControls.CytaNorConnection
         /// <summary>
         /// Loaded on first use and then edited in place, so typed values persist until tested.
         /// </summary>
-        private SgConnectionDetails ConnectionDetails => _connectionDetails ?? (_connectionDetails = _model.GetConnectionDetails());
+        private CytaNorConnectionDetails ConnectionDetails => _connectionDetails ?? (_connectionDetails = _model.GetConnectionDetails());
 
         public string CytaNorAddress
         {

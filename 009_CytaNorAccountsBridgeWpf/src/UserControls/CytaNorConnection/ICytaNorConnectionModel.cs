@@ -5,7 +5,7 @@ namespace CytaNor.AccountsBridge.Wpf.UserControls.CytaNorConnection
     /// </summary>
     public interface ICytaNorConnectionModel
     {
-        SgConnectionDetails GetConnectionDetails();
-        bool TestConnection(SgConnectionDetails connectionDetails);
+        CytaNorConnectionDetails GetConnectionDetails();
+        bool TestConnection(CytaNorConnectionDetails connectionDetails);
     }
 }
