@@ -24,7 +24,7 @@ namespace AccountsPackage.Sage.Line200.Handlers
             posting.InstrumentDate = transaction.TransactionDate;
             // The posted date is the local current date, while the instrument date comes from the
             // transaction.
-            posting.PostedDate = DateTime.Today.Date;
+            posting.PostedDate = DateTime.Today;
 
             foreach (var stockNominalLine in ExpandToLines(transaction))
             {

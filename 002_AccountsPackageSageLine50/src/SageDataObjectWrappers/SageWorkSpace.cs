@@ -40,7 +40,7 @@ namespace AccountsPackage.Sage.Line50.SageDataObjectWrappers
                     throw new UsernameInUseException("Could not connect to Accounting Package. " + error, settings, ex);
                 }
 
-                throw new AccountsApiLibraryConnectionFailureException("Could not connect to Accounting Package. " + error, settings, ex); ;
+                throw new AccountsApiLibraryConnectionFailureException("Could not connect to Accounting Package. " + error, settings, ex);
             }
 
 

@@ -18,7 +18,7 @@ namespace AccountsPackage.Sage.Line50.SageDataObjectWrappers
             // after 23.
             if(comProgrammaticId != _sageEngine?.ProgrammaticId)
             {
-                _sageEngine = new Line50.SageDataObjectWrappers.SageEngine(comProgrammaticId, _currentSettingsHolder.Settings);
+                _sageEngine = new SageEngine(comProgrammaticId, _currentSettingsHolder.Settings);
             }
 
             return _sageEngine;

@@ -32,9 +32,7 @@ namespace AccountsPackage.Sage.Line50.SageDataObjectWrappers
             // caller abandons the split.
             var sageSplit = _sageRecord.Items.Add();
             
-            var taggedSplit = new TransactionPostSplit(sageSplit);
-
-            return taggedSplit;
+            return new TransactionPostSplit(sageSplit);
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace CytaNor.AccountsBridge.BusinessLogic.Persistence
         {
             try
             {
-                return (T)LoadFromFile<T>(FullFilePath);
+                return LoadFromFile<T>(FullFilePath);
             }
             catch (Exception) { }
 

@@ -30,7 +30,6 @@ namespace CytaNor.AccountsBridge.BusinessLogic.Tracking
             try
             {
                 // for this to work on instigation the file must already exist as the file watcher requires it (quite rightly)
-                string fullFName = FullFilePath;
                 // With no file yet, watching is skipped and DataChangedEventActive stays false;
                 // GetSettings retries once data exists.
                 if (!File.Exists(FullFilePath))
@@ -39,7 +38,7 @@ namespace CytaNor.AccountsBridge.BusinessLogic.Tracking
                 // A new handler is attached on every successful setup, so repeated setups would
                 // raise DataChanged more than once per change.
                 _fileWatcher.FileChanged += (sender, args) => OnFileChanged();
-                _fileWatcher.WatchFile(fullFName);
+                _fileWatcher.WatchFile(FullFilePath);
                 DataChangedEventActive = true;
             }
             catch (Exception e)
@@ -52,17 +51,17 @@ namespace CytaNor.AccountsBridge.BusinessLogic.Tracking
 
         public override LastRunRecords GetSettings()
         {
-            var passValue = base.GetSettings();
+            var records = base.GetSettings();
 
             // Only retries when data was loaded and watching is not yet active, so an empty store
             // never starts a watcher.
-            if (passValue.Any() && !DataChangedEventActive)
+            if (records.Any() && !DataChangedEventActive)
             {
                 // we have some things to watch, so start
                 WatchFile();
             }
 
-            return passValue;
+            return records;
         }
 
         private void OnFileChanged()

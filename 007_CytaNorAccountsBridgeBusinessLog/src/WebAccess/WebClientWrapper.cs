@@ -60,34 +60,25 @@ namespace CytaNor.AccountsBridge.BusinessLogic.WebAccess
         public SalesNominalTransaction[] GetSalesNominals()
         {
             var cytaNorTransactions = WebClient.GetSalesNominals();
-            var accountsPackageTransactions =
-                _mapper.Map<SalesNominalTransaction[]>(
-                    cytaNorTransactions);
-            return accountsPackageTransactions;
+            return _mapper.Map<SalesNominalTransaction[]>(cytaNorTransactions);
         }
 
         public PurchaseNominalTransaction[] GetPurchaseNominals()
         {
             var cytaNorTransactions = WebClient.GetPurchaseNominals();
-            var accountsPackageTransactions =
-                _mapper.Map<PurchaseNominalTransaction[]>(
-                    cytaNorTransactions);
-            return accountsPackageTransactions;
+            return _mapper.Map<PurchaseNominalTransaction[]>(cytaNorTransactions);
         }
 
         public StockNominalTransaction[] GetStockNominals()
         {
             var cytaNorTransactions = WebClient.GetStockNominals();
-            var accountsPackageTransactions =
-                _mapper.Map<StockNominalTransaction[]>(
-                    cytaNorTransactions);
-            return accountsPackageTransactions;
+            return _mapper.Map<StockNominalTransaction[]>(cytaNorTransactions);
         }
 
         private bool _clientConnectionDetailsSet;
         private readonly ICytaNorWebClient _cytaNorWebClient;
 
-        private static readonly global::NLog.Logger Logger = LogManager.GetCurrentClassLogger();
+        private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
 
         /// <summary>
         /// Returns false instead of throwing, so a failure to report an exception never hides the

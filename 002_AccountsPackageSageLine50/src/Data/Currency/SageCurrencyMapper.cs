@@ -12,7 +12,7 @@ namespace AccountsPackage.Sage.Line50.Data.Currency
             {
                 Code = reader["CODE"].ToString(),
                 Number = (short)reader["NUMBER"],
-                IsBaseCurrency = (short)reader["BASE_CURRENCY"] != (short)0
+                IsBaseCurrency = (short)reader["BASE_CURRENCY"] != 0
             };
 
             return record;
