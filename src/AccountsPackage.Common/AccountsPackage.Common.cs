@@ -1,4 +1,5 @@
 using AccountsBridge.Common.Exceptions;
+using AccountsPackage.Common.Model.Accounts;
 using AccountsPackage.Common.Model.Accounts.Abstract;
 using AccountsPackage.Common.Model.Package;
 using System;
@@ -185,9 +186,9 @@ namespace AccountsPackage.Common.Interfaces
   public interface IAccountsPackageProvider
   {
     string PackageId { get; }
-    AccountsPackage.Common.Interfaces.IAccountsPackage CreatePackage(AccountsPackage.Common.Model.Package.AccountsPackageSettings settings);
-    AccountsPackage.Common.Model.Package.AccountsPackageSettings CreateSettings(int versionId);
-    AccountsPackage.Common.Model.Package.AccountsPackageInfo GetInfo();
+    IAccountsPackage CreatePackage(AccountsPackageSettings settings);
+    AccountsPackageSettings CreateSettings(int versionId);
+    AccountsPackageInfo GetInfo();
   }
   /// <summary>
   /// Disposable because a package may hold a database or API connection; TestLink checks that link
@@ -195,11 +196,11 @@ namespace AccountsPackage.Common.Interfaces
   /// </summary>
   public interface IAccountsPackage : IDisposable
   {
-    AccountsPackage.Common.Model.Accounts.CustomerDetail[] GetCustomers();
-    AccountsPackage.Common.Model.Accounts.SupplierDetail[] GetSuppliers();
-    void PostPurchaseTransaction(AccountsPackage.Common.Model.Accounts.PurchaseNominalTransaction transaction);
-    void PostSaleTransaction(AccountsPackage.Common.Model.Accounts.SalesNominalTransaction transaction);
-    void PostStockTransaction(AccountsPackage.Common.Model.Accounts.StockNominalTransaction transaction);
+    CustomerDetail[] GetCustomers();
+    SupplierDetail[] GetSuppliers();
+    void PostPurchaseTransaction(PurchaseNominalTransaction transaction);
+    void PostSaleTransaction(SalesNominalTransaction transaction);
+    void PostStockTransaction(StockNominalTransaction transaction);
     void TestLink();
   }
 }

@@ -41,12 +41,12 @@ namespace AccountsPackage.Sage.Line200
         /// </summary>
         public IAccountsPackage CreatePackage(AccountsPackageSettings settings)
         {
-            var setSettings = ConvertSettings(settings);
-            _settingsHolder.SetSettings(setSettings);
+            var convertedSettings = ConvertSettings(settings);
+            _settingsHolder.SetSettings(convertedSettings);
 
             // The "settings" argument matches no constructor parameter of Sage200AccountsPackage,
             // which takes its settings from the holder.
-            var settingsParam = new KeyValuePair<string, object>("settings", setSettings);
+            var settingsParam = new KeyValuePair<string, object>("settings", convertedSettings);
 
             return _objectCreator.Create<Sage200AccountsPackage>(settingsParam);
         }
