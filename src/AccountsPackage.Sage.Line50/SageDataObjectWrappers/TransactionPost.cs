@@ -43,9 +43,9 @@ namespace AccountsPackage.Sage.Line50.SageDataObjectWrappers
         {
             try
             {
-                var dataPost = _sageRecord.IsPostable();
+                var isPostable = _sageRecord.IsPostable();
 
-                if (!dataPost)
+                if (!isPostable)
                 {
                     // This message is only seen when the engine reports no error of its own,
                     // because the catch below replaces it.
@@ -73,9 +73,9 @@ namespace AccountsPackage.Sage.Line50.SageDataObjectWrappers
             {
                 // Update reports failure either by returning false or by throwing; both paths end
                 // in the catch below.
-                var dataPost = _sageRecord.Update();
+                var updated = _sageRecord.Update();
 
-                if (!dataPost)
+                if (!updated)
                 {
                     throw new Exception("Transaction post failed."); 
                 }

@@ -26,9 +26,9 @@ namespace AccountsPackage.Sage.Line200.Handlers.BaseClasses
         public IEnumerable<TTransactorType> GetList()
         {
             var traders = GetSageTraders();
-            foreach (var traderToClone in traders)
+            foreach (var trader in traders)
             {
-                var mappedTransactor = Map(traderToClone);
+                var mappedTransactor = Map(trader);
                 if (mappedTransactor != null)
                 {
                     yield return mappedTransactor;
